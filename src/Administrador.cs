@@ -1,0 +1,8 @@
+namespace Prueba_Proyecto2
+{
+    using System.Windows.Forms;
+
+    internal class Administrador : Form
+    {
+    }
+}
