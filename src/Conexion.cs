@@ -204,12 +204,12 @@ namespace Prueba_Proyecto2
             }
         }
 
-        public void ExaminarFotoAgregar(string txtFoto, PictureBox imagen)
+        public void ExaminarFotoAgregar(TextBox txtFoto, PictureBox imagen)
         {
             opf.Title = "Abrir imagen";
             if (opf.ShowDialog() == DialogResult.OK)
             {
-                txtFoto = opf.SafeFileName;
+                txtFoto.Text = opf.SafeFileName;
                 imagen.Image = System.Drawing.Image.FromFile(opf.FileName);
             }
         }
@@ -268,15 +268,15 @@ namespace Prueba_Proyecto2
             return dst;
         }
 
-        public void ComboMostrarUser(ComboBox cb, string txtId, string txtUsuario, string txtContra, string txtNivel)
+        public void ComboMostrarUser(ComboBox cb, TextBox txtId, TextBox txtUsuario, TextBox txtContra, TextBox txtNivel)
         {
             if (cb.SelectedIndex > 0)
             {
                 string[] strArray = captar_info(cb.Text);
-                txtId = strArray[0];
-                txtUsuario = strArray[1];
-                txtContra = strArray[2];
-                txtNivel = strArray[3];
+                txtId.Text = strArray[0];
+                txtUsuario.Text = strArray[1];
+                txtContra.Text = strArray[2];
+                txtNivel.Text = strArray[3];
             }
         }
 
