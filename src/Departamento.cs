@@ -114,7 +114,7 @@ namespace Prueba_Proyecto2
             cbCantidad.Items.Insert(5, "5 ");
         }
 
-        public void captar_info(string nombre, string txtNombre, PictureBox pbElec, string txtPrecio, string txtTotal)
+        public void captar_info(string nombre, TextBox txtNombre, PictureBox pbElec, TextBox txtPrecio, TextBox txtTotal)
         {
             OleDbCommand command = new OleDbCommand();
             command.Connection = Conexion.conectar(unidad);
@@ -131,10 +131,10 @@ namespace Prueba_Proyecto2
                 num = Convert.ToInt32(reader.GetValue(2));
                 str = Convert.ToString(reader.GetValue(5));
             }
-            txtNombre = str2;
-            pbElec.Image = Image.FromFile(unidad + ":\\ProyectoFinal\\img\\img\\" + str ?? "");
-            txtPrecio = Convert.ToString(num);
-            txtTotal = "";
+            txtNombre.Text = str2;
+            pbElec.Image = Image.FromFile(unidad + ":/ProyectoFinal/img/img/" + str ?? "");
+            txtPrecio.Text = Convert.ToString(num);
+            txtTotal.Text = "";
         }
 
         public void InsertarVenta(int id_ve, string producto_nombre, string cantidad, string total)
