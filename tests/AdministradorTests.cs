@@ -15,8 +15,6 @@ namespace Prueba_Proyecto2.Tests
             administrador.Show();
         }
 
-        private void Elegir(ComboBox cb, string texto) => cb.SelectedIndex = cb.Items.IndexOf(texto);
-
         [Fact]
         public void AgregaUnUsuarioConElNivelElegidoPeroNoUnNombreTomado()
         {
@@ -24,7 +22,7 @@ namespace Prueba_Proyecto2.Tests
             administrador.txtId.Text = "50";
             administrador.txtUsuario.Text = "luz";
             administrador.txtContraseña.Text = "sol";
-            Elegir(administrador.cbNivel, "A");
+            administrador.cbNivel.SelectedItem = "A";
             Responder(administrador.btnAgregar.PerformClick);
             Assert.Equal("50|luz|sol|A", Sql("SELECT * FROM usuario WHERE usuario='luz'"));
 
@@ -45,7 +43,7 @@ namespace Prueba_Proyecto2.Tests
         [Fact]
         public void ElegirUnUsuarioLlenaLosCamposYSeModificaOElimina()
         {
-            Elegir(administrador.cbEditar, "ana");
+            administrador.cbEditar.SelectedItem = "ana";
             Assert.Equal(new[] { "7", "ana", "clave", "U" }, new[] { administrador.txtIdEditar.Text,
                 administrador.txtUsuarioEditar.Text, administrador.txtContraseñaEditar.Text, administrador.txtNivelEditar.Text });
 
