@@ -6,7 +6,7 @@ namespace Prueba_Proyecto2
     internal class Administrador : Form
     {
         private Conexion conexion = new Conexion();
-        internal TextBox txtId = new TextBox { Text = Conexion.GenerarId().ToString() };
+        internal TextBox txtId = new TextBox();
         internal TextBox txtUsuario = new TextBox();
         internal TextBox txtContraseña = new TextBox();
         internal ComboBox cbNivel = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 100 };
@@ -76,6 +76,7 @@ namespace Prueba_Proyecto2
 
         private void LlenarUsuarios()
         {
+            txtId.Text = Conexion.GenerarId().ToString();
             conexion.seleccionUsuarioEditar(cbEditar);
             conexion.InfoUsuario(dgvUsuarios, txtBuscar.Text);
         }
@@ -90,6 +91,11 @@ namespace Prueba_Proyecto2
 
         private void btnModificar_Click(object sender, EventArgs e)
         {
+            if (txtIdEditar.Text == "")
+            {
+                MessageBox.Show("Elige un usuario");
+                return;
+            }
             int modificados = conexion.Modificar_usu(Convert.ToInt32(txtIdEditar.Text), txtUsuarioEditar.Text,
                 txtContraseñaEditar.Text, txtNivelEditar.Text);
             MessageBox.Show(modificados > 0 ? "Usuario modificado" : "No se modificó el usuario");
@@ -98,6 +104,11 @@ namespace Prueba_Proyecto2
 
         private void btnEliminar_Click(object sender, EventArgs e)
         {
+            if (txtIdEditar.Text == "")
+            {
+                MessageBox.Show("Elige un usuario");
+                return;
+            }
             int eliminados = conexion.Eliminar_usuuario(Convert.ToInt32(txtIdEditar.Text));
             MessageBox.Show(eliminados > 0 ? "Usuario eliminado" : "No se eliminó el usuario");
             LlenarUsuarios();

@@ -52,6 +52,7 @@ namespace Prueba_Proyecto2
                     str = Convert.ToString(reader.GetValue(3));
                     break;
                 }
+                desconectar(command.Connection);
                 if ((txtUser != usuario) || (txtPass != contraseña) || (txtTipo != str))
                 {
                     MessageBox.Show(" Nombre de usuario, Contraseña y/o Nivel son incorrectos");
@@ -83,10 +84,12 @@ namespace Prueba_Proyecto2
 
         public static int GenerarId()
         {
-            Random random = new Random();
-            int minValue = 1;
-            int maxValue = 0x3e7;
-            return random.Next(minValue, maxValue);
+            OleDbCommand command = new OleDbCommand();
+            command.Connection = conectar(Inicio.unidad);
+            command.CommandText = "SELECT MAX(id_usuario) FROM usuario";
+            object max = command.ExecuteScalar();
+            command.Connection.Close();
+            return (max is DBNull) ? 1 : Convert.ToInt32(max) + 1;
         }
 
         public void Insertar_Usuarios(string txtNombre, string txtContraseña, string txtConfRegistro)
@@ -115,6 +118,7 @@ namespace Prueba_Proyecto2
                     str2 = Convert.ToString(reader.GetValue(1));
                     break;
                 }
+                desconectar(command.Connection);
                 if (txtNombre == str2)
                 {
                     MessageBox.Show("Usuario ya existe. Escribe otro nombre de usuario");
@@ -132,6 +136,7 @@ namespace Prueba_Proyecto2
                     command2.Parameters.AddWithValue("@contraseña", txtContraseña);
                     command2.Parameters.AddWithValue("@nivel", str);
                     command2.ExecuteNonQuery();
+                    desconectar(command2.Connection);
                     MessageBox.Show("Usuario creado");
                     Form1 form = new Form1();
                     form.Show();
@@ -152,6 +157,7 @@ namespace Prueba_Proyecto2
                 str = Convert.ToString(reader.GetValue(1));
                 break;
             }
+            desconectar(command.Connection);
             if (txtUsu == str)
             {
                 MessageBox.Show("Usuario ya existe. Escribe otro nombre de usuario");
@@ -166,6 +172,7 @@ namespace Prueba_Proyecto2
                 command2.Parameters.AddWithValue("@contraseña", txtPass);
                 command2.Parameters.AddWithValue("@nivel", txtNivel);
                 num = command2.ExecuteNonQuery();
+                desconectar(command2.Connection);
             }
             return num;
         }
@@ -180,6 +187,7 @@ namespace Prueba_Proyecto2
             {
                 cb.Items.Add(reader[1].ToString());
             }
+            desconectar(command.Connection);
             cb.Items.Insert(0, "---- Seleccione Nivel---");
             cb.SelectedIndex = 0;
         }
@@ -202,6 +210,7 @@ namespace Prueba_Proyecto2
             {
                 MessageBox.Show(" No se pudo mostrar la información" + exception.ToString());
             }
+            desconectar(selectConnection);
         }
 
         public void ExaminarFotoAgregar(TextBox txtFoto, PictureBox imagen)
@@ -210,7 +219,9 @@ namespace Prueba_Proyecto2
             if (opf.ShowDialog() == DialogResult.OK)
             {
                 txtFoto.Text = opf.SafeFileName;
+                System.Drawing.Image anterior = imagen.Image;
                 imagen.Image = System.Drawing.Image.FromFile(opf.FileName);
+                if (anterior != null) anterior.Dispose();
             }
         }
 
@@ -231,6 +242,7 @@ namespace Prueba_Proyecto2
                 strArray[3] = reader[5].ToString();
                 dst = strArray;
             }
+            desconectar(command.Connection);
             return dst;
         }
 
@@ -244,6 +256,7 @@ namespace Prueba_Proyecto2
             {
                 cb.Items.Add(reader[1].ToString());
             }
+            desconectar(command.Connection);
             cb.Items.Insert(0, "---- Seleccione un Usuario ---");
             cb.SelectedIndex = 0;
         }
@@ -265,6 +278,7 @@ namespace Prueba_Proyecto2
                 strArray[3] = reader[3].ToString();
                 dst = strArray;
             }
+            desconectar(command.Connection);
             return dst;
         }
 
@@ -290,6 +304,7 @@ namespace Prueba_Proyecto2
             command.Parameters.AddWithValue("@contraseña", txtPass);
             command.Parameters.AddWithValue("@nivel", txtTipo);
             num = Convert.ToInt32(command.ExecuteNonQuery());
+            desconectar(command.Connection);
             return num;
         }
 
@@ -300,6 +315,7 @@ namespace Prueba_Proyecto2
             command.Connection = conectar(almacen);
             command.CommandText = "DELETE FROM usuario WHERE id_usuario=" + id_user ?? "";
             num = Convert.ToInt32(command.ExecuteNonQuery());
+            desconectar(command.Connection);
             return num;
         }
     }

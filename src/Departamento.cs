@@ -34,6 +34,7 @@ namespace Prueba_Proyecto2
             {
                 num = Convert.ToInt32(reader.GetValue(3));
             }
+            command.Connection.Close();
             return num;
         }
 
@@ -56,6 +57,7 @@ namespace Prueba_Proyecto2
             {
                 MessageBox.Show("Error");
             }
+            command.Connection.Close();
         }
 
         public void AumentarStock(string producto, string cantidad, int existencia)
@@ -76,6 +78,7 @@ namespace Prueba_Proyecto2
             {
                 MessageBox.Show("Error");
             }
+            command.Connection.Close();
         }
 
         public void ComboProductos(ComboBox cbProducto)
@@ -87,6 +90,7 @@ namespace Prueba_Proyecto2
             {
                 cbProducto.Items.Add(reader[0].ToString());
             }
+            command.Connection.Close();
             cbProducto.Items.Insert(0, "--Seleccione producto--");
             cbProducto.SelectedIndex = 0;
         }
@@ -100,6 +104,7 @@ namespace Prueba_Proyecto2
             {
                 cbProducto.Items.Add(reader[0].ToString());
             }
+            command.Connection.Close();
             cbProducto.Items.Insert(0, "--Seleccione producto--");
             cbProducto.SelectedIndex = 0;
         }
@@ -131,8 +136,11 @@ namespace Prueba_Proyecto2
                 num = Convert.ToInt32(reader.GetValue(2));
                 str = Convert.ToString(reader.GetValue(5));
             }
+            command.Connection.Close();
             txtNombre.Text = str2;
+            Image anterior = pbElec.Image;
             pbElec.Image = Image.FromFile(unidad + ":/ProyectoFinal/img/img/" + str ?? "");
+            if (anterior != null) anterior.Dispose();
             txtPrecio.Text = Convert.ToString(num);
             txtTotal.Text = "";
         }
@@ -157,6 +165,7 @@ namespace Prueba_Proyecto2
             else
             {
             }
+            command.Connection.Close();
         }
 
         public int GenerarId_Venta()

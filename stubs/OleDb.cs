@@ -51,6 +51,11 @@ namespace System.Data.OleDb
             using (var comando = Sqlite()) return comando.ExecuteNonQuery();
         }
 
+        public object ExecuteScalar()
+        {
+            using (var comando = Sqlite()) return comando.ExecuteScalar();
+        }
+
         // The rows are read at once, so that no open reader keeps the file locked against a later write.
         public OleDbDataReader ExecuteReader()
         {

@@ -19,17 +19,16 @@ namespace Prueba_Proyecto2.Tests
         public void AgregaUnUsuarioConElNivelElegidoPeroNoUnNombreTomado()
         {
             Assert.Equal(new[] { "---- Seleccione Nivel---", "A", "U" }, administrador.cbNivel.Items.Cast<string>());
-            administrador.txtId.Text = "50";
             administrador.txtUsuario.Text = "luz";
             administrador.txtContraseña.Text = "sol";
             administrador.cbNivel.SelectedItem = "A";
             Responder(administrador.btnAgregar.PerformClick);
-            Assert.Equal("50|luz|sol|A", Sql("SELECT * FROM usuario WHERE usuario='luz'"));
+            Assert.Equal("1001|luz|sol|A", Sql("SELECT * FROM usuario WHERE usuario='luz'"));
 
-            administrador.txtId.Text = "51";
             administrador.txtUsuario.Text = "ana";
             Responder(administrador.btnAgregar.PerformClick);
-            Assert.Equal("", Sql("SELECT * FROM usuario WHERE id_usuario=51"));
+            Assert.Equal("", Sql("SELECT * FROM usuario WHERE id_usuario=1002"));
+            Assert.Equal("1002", administrador.txtId.Text);
         }
 
         [Fact]
@@ -43,6 +42,10 @@ namespace Prueba_Proyecto2.Tests
         [Fact]
         public void ElegirUnUsuarioLlenaLosCamposYSeModificaOElimina()
         {
+            Responder(administrador.btnModificar.PerformClick);
+            Responder(administrador.btnEliminar.PerformClick);
+            Assert.Equal("3", Sql("SELECT count(*) FROM usuario"));
+
             administrador.cbEditar.SelectedItem = "ana";
             Assert.Equal(new[] { "7", "ana", "clave", "U" }, new[] { administrador.txtIdEditar.Text,
                 administrador.txtUsuarioEditar.Text, administrador.txtContraseñaEditar.Text, administrador.txtNivelEditar.Text });

@@ -56,10 +56,22 @@ namespace Prueba_Proyecto2.Tests
 
         protected static T[] Abiertas<T>() => Application.OpenForms.OfType<T>().ToArray();
 
+        // Counts this process's open files on the test's venta.mdb, as /proc lists them.
+        private int Abiertos()
+        {
+            var find = Process.Start(new ProcessStartInfo("find", "/proc/" + Process.GetCurrentProcess().Id +
+                "/fd -lname '" + Path.GetFullPath(baseDatos) + "*'") { UseShellExecute = false, RedirectStandardOutput = true });
+            string salida = find.StandardOutput.ReadToEnd().Trim();
+            find.WaitForExit();
+            return salida.Split('\n').Count(l => l != "");
+        }
+
+        // Every connection that a test's clicks open is closed again.
         public void Dispose()
         {
             foreach (Form forma in Abiertas<Form>())
                 forma.Dispose();
+            Xunit.Assert.Equal(0, Abiertos());
         }
     }
 }

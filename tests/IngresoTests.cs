@@ -36,8 +36,11 @@ namespace Prueba_Proyecto2.Tests
         [Fact]
         public void UnUsuarioRegistradoIngresaConNivelUYSeAbreCatalogo()
         {
+            // Ids 1 to 998 are taken, so a new id must come after them.
+            Sql("WITH RECURSIVE n(i) AS (SELECT 1 UNION ALL SELECT i + 1 FROM n WHERE i < 998) " +
+                "INSERT INTO usuario SELECT i, 'u' || i, 'x', 'U' FROM n");
             Registrar("ana", "clave", "clave");
-            Assert.Equal("ana|clave|U", Sql("SELECT usuario, contraseña, nivel FROM usuario WHERE usuario='ana'"));
+            Assert.Equal("1001|ana|clave|U", Sql("SELECT * FROM usuario WHERE usuario='ana'"));
             Assert.Single(Abiertas<Form1>());
 
             Ingresar("ana", "clave", "U");
