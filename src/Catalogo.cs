@@ -60,6 +60,11 @@ namespace Prueba_Proyecto2
 
         private void btnComprar_Click(object sender, EventArgs e)
         {
+            if (txtTotal.Text == "")
+            {
+                MessageBox.Show("Elige un producto y una cantidad");
+                return;
+            }
             departamento.GenerarId_Venta_Usu();
             departamento.InsertarVenta(departamento.GenerarId_Venta(), txtNombre.Text, cbCantidad.Text, txtTotal.Text);
             departamento.DescontarStock(txtNombre.Text, cbCantidad.Text, departamento.Existencia(txtNombre.Text));
@@ -67,6 +72,11 @@ namespace Prueba_Proyecto2
 
         private void btnDevolver_Click(object sender, EventArgs e)
         {
+            if (cbCantidad.Text == "")
+            {
+                MessageBox.Show("Elige un producto y una cantidad");
+                return;
+            }
             departamento.AumentarStock(txtNombre.Text, cbCantidad.Text, departamento.Existencia(txtNombre.Text));
         }
     }

@@ -40,6 +40,8 @@ namespace Prueba_Proyecto2.Tests
         [Fact]
         public void ComprarGuardaLaVentaYDescuentaLaExistencia()
         {
+            Responder(catalogo.btnComprar.PerformClick);
+            Assert.Equal("0", Sql("SELECT count(*) FROM venta_usuario"));
             Elegir("Televisor", 2);
             Responder(catalogo.btnComprar.PerformClick);
             Assert.Equal("Televisor|2|14000", Sql("SELECT producto, cantidad, total FROM venta_usuario"));
@@ -49,6 +51,7 @@ namespace Prueba_Proyecto2.Tests
         [Fact]
         public void DevolverAumentaLaExistencia()
         {
+            Responder(catalogo.btnDevolver.PerformClick);
             Elegir("Laptop", 4);
             Responder(catalogo.btnDevolver.PerformClick);
             Assert.Equal("9", Sql("SELECT existencia FROM productos WHERE nombre='Laptop'"));
