@@ -30,12 +30,14 @@ namespace Prueba_Proyecto2.Tests
             Path.Combine(Path.GetDirectoryName(aqui), "..", "ProyectoFinal");
 
         // Runs one statement on the test's venta.mdb with sqlite3 and gives back what it prints.
-        protected string Sql(string orden)
+        protected string Sql(string orden) => Ejecutar("sqlite3", "'" + baseDatos + "' \"" + orden + "\"");
+
+        private static string Ejecutar(string programa, string argumentos)
         {
-            var sqlite = Process.Start(new ProcessStartInfo("sqlite3", "'" + baseDatos + "' \"" + orden + "\"")
+            var proceso = Process.Start(new ProcessStartInfo(programa, argumentos)
                 { UseShellExecute = false, RedirectStandardOutput = true });
-            string salida = sqlite.StandardOutput.ReadToEnd().Trim();
-            sqlite.WaitForExit();
+            string salida = proceso.StandardOutput.ReadToEnd().Trim();
+            proceso.WaitForExit();
             return salida;
         }
 
@@ -57,14 +59,9 @@ namespace Prueba_Proyecto2.Tests
         protected static T[] Abiertas<T>() => Application.OpenForms.OfType<T>().ToArray();
 
         // Counts this process's open files on the test's venta.mdb, as /proc lists them.
-        private int Abiertos()
-        {
-            var find = Process.Start(new ProcessStartInfo("find", "/proc/" + Process.GetCurrentProcess().Id +
-                "/fd -lname '" + Path.GetFullPath(baseDatos) + "*'") { UseShellExecute = false, RedirectStandardOutput = true });
-            string salida = find.StandardOutput.ReadToEnd().Trim();
-            find.WaitForExit();
-            return salida.Split('\n').Count(l => l != "");
-        }
+        private int Abiertos() =>
+            Ejecutar("find", "/proc/" + Process.GetCurrentProcess().Id + "/fd -lname '" + Path.GetFullPath(baseDatos) + "*'")
+                .Split('\n').Count(l => l != "");
 
         // Every connection that a test's clicks open is closed again.
         public void Dispose()
