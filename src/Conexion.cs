@@ -45,7 +45,8 @@ namespace Prueba_Proyecto2
                 command.Parameters.AddWithValue("@usuario", txtUser);
                 command.Parameters.AddWithValue("@contraseña", txtPass);
                 command.Parameters.AddWithValue("@nivel", txtTipo);
-                for (OleDbDataReader reader = command.ExecuteReader(); reader.Read(); reader = reader)
+                OleDbDataReader reader = command.ExecuteReader();
+                while (reader.Read())
                 {
                     usuario = Convert.ToString(reader.GetValue(1));
                     contraseña = Convert.ToString(reader.GetValue(2));
@@ -113,7 +114,8 @@ namespace Prueba_Proyecto2
                 command.Connection = conectar(almacen);
                 command.CommandText = "SELECT * FROM usuario WHERE usuario =?";
                 command.Parameters.AddWithValue("@usuario", txtNombre);
-                for (OleDbDataReader reader = command.ExecuteReader(); reader.Read(); reader = reader)
+                OleDbDataReader reader = command.ExecuteReader();
+                while (reader.Read())
                 {
                     str2 = Convert.ToString(reader.GetValue(1));
                     break;
@@ -152,7 +154,8 @@ namespace Prueba_Proyecto2
             command.Connection = conectar(almacen);
             command.CommandText = "SELECT * FROM usuario WHERE usuario=?";
             command.Parameters.AddWithValue("@usuario", txtUsu);
-            for (OleDbDataReader reader = command.ExecuteReader(); reader.Read(); reader = reader)
+            OleDbDataReader reader = command.ExecuteReader();
+            while (reader.Read())
             {
                 str = Convert.ToString(reader.GetValue(1));
                 break;
@@ -183,7 +186,8 @@ namespace Prueba_Proyecto2
             OleDbCommand command = new OleDbCommand();
             command.Connection = conectar(almacen);
             command.CommandText = "SELECT * FROM niveles";
-            for (OleDbDataReader reader = command.ExecuteReader(); reader.Read(); reader = reader)
+            OleDbDataReader reader = command.ExecuteReader();
+            while (reader.Read())
             {
                 cb.Items.Add(reader[1].ToString());
             }
@@ -252,7 +256,8 @@ namespace Prueba_Proyecto2
             OleDbCommand command = new OleDbCommand();
             command.Connection = conectar(almacen);
             command.CommandText = "SELECT * FROM usuario";
-            for (OleDbDataReader reader = command.ExecuteReader(); reader.Read(); reader = reader)
+            OleDbDataReader reader = command.ExecuteReader();
+            while (reader.Read())
             {
                 cb.Items.Add(reader[1].ToString());
             }

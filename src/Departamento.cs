@@ -30,7 +30,8 @@ namespace Prueba_Proyecto2
             command.Connection = Conexion.conectar(unidad);
             command.CommandText = "SELECT * FROM productos WHERE nombre=?";
             command.Parameters.AddWithValue("@nombre", producto);
-            for (OleDbDataReader reader = command.ExecuteReader(); reader.Read(); reader = reader)
+            OleDbDataReader reader = command.ExecuteReader();
+            while (reader.Read())
             {
                 num = Convert.ToInt32(reader.GetValue(3));
             }
@@ -86,7 +87,8 @@ namespace Prueba_Proyecto2
             OleDbCommand command = new OleDbCommand();
             command.Connection = Conexion.conectar(unidad);
             command.CommandText = "SELECT nombre FROM productos WHERE id_departamento=2";
-            for (OleDbDataReader reader = command.ExecuteReader(); reader.Read(); reader = reader)
+            OleDbDataReader reader = command.ExecuteReader();
+            while (reader.Read())
             {
                 cbProducto.Items.Add(reader[0].ToString());
             }
@@ -100,7 +102,8 @@ namespace Prueba_Proyecto2
             OleDbCommand command = new OleDbCommand();
             command.Connection = Conexion.conectar(unidad);
             command.CommandText = "SELECT nombre FROM productos WHERE id_departamento=3";
-            for (OleDbDataReader reader = command.ExecuteReader(); reader.Read(); reader = reader)
+            OleDbDataReader reader = command.ExecuteReader();
+            while (reader.Read())
             {
                 cbProducto.Items.Add(reader[0].ToString());
             }
