@@ -130,10 +130,7 @@ namespace Prueba_Proyecto2
                 {
                     OleDbCommand command2 = new OleDbCommand();
                     command2.Connection = conectar(almacen);
-                    command2.CommandText = string.Concat(new object[]
-                    {
-                        "INSERT INTO usuario VALUES(", num, ",?,?,?)"
-                    });
+                    command2.CommandText = "INSERT INTO usuario VALUES(" + num + ",?,?,?)";
                     command2.Parameters.AddWithValue("@usuario", txtNombre);
                     command2.Parameters.AddWithValue("@contraseña", txtContraseña);
                     command2.Parameters.AddWithValue("@nivel", str);
@@ -169,8 +166,7 @@ namespace Prueba_Proyecto2
             {
                 OleDbCommand command2 = new OleDbCommand();
                 command2.Connection = conectar(almacen);
-                command2.CommandText = string.Concat(new object[]
-                    {"INSERT INTO usuario VALUES (", txtId, ",?,?,?)"});
+                command2.CommandText = "INSERT INTO usuario VALUES (" + txtId + ",?,?,?)";
                 command2.Parameters.AddWithValue("@usuario", txtUsu);
                 command2.Parameters.AddWithValue("@contraseña", txtPass);
                 command2.Parameters.AddWithValue("@nivel", txtNivel);
@@ -318,7 +314,7 @@ namespace Prueba_Proyecto2
             int num = 0;
             OleDbCommand command = new OleDbCommand();
             command.Connection = conectar(almacen);
-            command.CommandText = "DELETE FROM usuario WHERE id_usuario=" + id_user ?? "";
+            command.CommandText = "DELETE FROM usuario WHERE id_usuario=" + id_user;
             num = Convert.ToInt32(command.ExecuteNonQuery());
             desconectar(command.Connection);
             return num;

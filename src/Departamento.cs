@@ -45,10 +45,7 @@ namespace Prueba_Proyecto2
             num = existencia - Convert.ToInt32(cantidad);
             OleDbCommand command = new OleDbCommand();
             command.Connection = Conexion.conectar(unidad);
-            command.CommandText = string.Concat(new object[]
-            {
-                "UPDATE productos SET existencia='", num, "' WHERE nombre=?"
-            });
+            command.CommandText = "UPDATE productos SET existencia='" + num + "' WHERE nombre=?";
             command.Parameters.AddWithValue("@nombre", producto);
             if (command.ExecuteNonQuery() == 1)
             {
@@ -67,10 +64,7 @@ namespace Prueba_Proyecto2
             num = existencia + Convert.ToInt32(cantidad);
             OleDbCommand command = new OleDbCommand();
             command.Connection = Conexion.conectar(unidad);
-            command.CommandText = string.Concat(new object[]
-            {
-                "UPDATE productos SET existencia='", num, "' WHERE nombre=?"
-            });
+            command.CommandText = "UPDATE productos SET existencia='" + num + "' WHERE nombre=?";
             command.Parameters.AddWithValue("@nombre", producto);
             if (command.ExecuteNonQuery() == 1)
             {
@@ -142,7 +136,7 @@ namespace Prueba_Proyecto2
             command.Connection.Close();
             txtNombre.Text = str2;
             Image anterior = pbElec.Image;
-            pbElec.Image = Image.FromFile(unidad + ":/ProyectoFinal/img/img/" + str ?? "");
+            pbElec.Image = Image.FromFile(unidad + ":/ProyectoFinal/img/img/" + str);
             if (anterior != null) anterior.Dispose();
             txtPrecio.Text = Convert.ToString(num);
             txtTotal.Text = "";
@@ -156,11 +150,8 @@ namespace Prueba_Proyecto2
             int num2 = Convert.ToInt32(total);
             OleDbCommand command = new OleDbCommand();
             command.Connection = Conexion.conectar(unidad);
-            command.CommandText = string.Concat(new object[]
-            {
-                "INSERT INTO venta_usuario(Id_venta,id_venta_user,producto,cantidad,total,fecha) VALUES (", id_venta,
-                ",", id_venta_usu, ",?,", num, ",", num2, ",'", now, "')"
-            });
+            command.CommandText = "INSERT INTO venta_usuario(Id_venta,id_venta_user,producto,cantidad,total,fecha) VALUES (" + id_venta +
+                "," + id_venta_usu + ",?," + num + "," + num2 + ",'" + now + "')";
             command.Parameters.AddWithValue("@producto", producto_nombre);
             if (command.ExecuteNonQuery() == 1)
             {
