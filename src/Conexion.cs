@@ -304,7 +304,7 @@ namespace Prueba_Proyecto2
             command.Parameters.AddWithValue("@usuario", txtUsu);
             command.Parameters.AddWithValue("@contraseña", txtPass);
             command.Parameters.AddWithValue("@nivel", txtTipo);
-            num = Convert.ToInt32(command.ExecuteNonQuery());
+            num = command.ExecuteNonQuery();
             desconectar(command.Connection);
             return num;
         }
@@ -315,7 +315,7 @@ namespace Prueba_Proyecto2
             OleDbCommand command = new OleDbCommand();
             command.Connection = conectar(almacen);
             command.CommandText = "DELETE FROM usuario WHERE id_usuario=" + id_user;
-            num = Convert.ToInt32(command.ExecuteNonQuery());
+            num = command.ExecuteNonQuery();
             desconectar(command.Connection);
             return num;
         }

@@ -145,7 +145,6 @@ namespace Prueba_Proyecto2
         public void InsertarVenta(int id_ve, string producto_nombre, string cantidad, string total)
         {
             DateTime now = DateTime.Now;
-            string str = Convert.ToString(now.ToShortDateString());
             int num = Convert.ToInt32(cantidad);
             int num2 = Convert.ToInt32(total);
             OleDbCommand command = new OleDbCommand();
@@ -165,14 +164,14 @@ namespace Prueba_Proyecto2
         public int GenerarId_Venta()
         {
             Random random = new Random();
-            id_venta = random.Next(1, 0x3e8);
+            id_venta = random.Next(1, 1000);
             return id_venta;
         }
 
         public void GenerarId_Venta_Usu()
         {
             Random random = new Random();
-            id_venta_usu = random.Next(1, 0x3e8);
+            id_venta_usu = random.Next(1, 1000);
         }
     }
 }
