@@ -109,14 +109,14 @@ namespace Prueba_Proyecto2
                 MessageBox.Show("Elige un usuario");
                 return;
             }
-            int eliminados = conexion.Eliminar_usuuario(Convert.ToInt32(txtIdEditar.Text));
+            int eliminados = conexion.Eliminar_usuario(Convert.ToInt32(txtIdEditar.Text));
             MessageBox.Show(eliminados > 0 ? "Usuario eliminado" : "No se eliminó el usuario");
             LlenarUsuarios();
         }
 
         private void btnBuscarProducto_Click(object sender, EventArgs e)
         {
-            string[] producto = conexion.captar_info1(txtProducto.Text);
+            string[] producto = conexion.captar_info_producto(txtProducto.Text);
             if (producto == null)
             {
                 MessageBox.Show("El producto no existe");

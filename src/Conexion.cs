@@ -225,7 +225,7 @@ namespace Prueba_Proyecto2
             }
         }
 
-        public string[] captar_info1(string txtNombre)
+        public string[] captar_info_producto(string txtNombre)
         {
             OleDbCommand command = new OleDbCommand();
             command.Connection = conectar(almacen);
@@ -309,7 +309,7 @@ namespace Prueba_Proyecto2
             return num;
         }
 
-        public int Eliminar_usuuario(int id_user)
+        public int Eliminar_usuario(int id_user)
         {
             int num = 0;
             OleDbCommand command = new OleDbCommand();
